@@ -1,0 +1,6 @@
+using GarageGames.Torque.Core;
+using GarageGames.Torque.Sim;
+
+namespace StarterGame2D
+{
+}
