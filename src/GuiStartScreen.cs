@@ -3,6 +3,7 @@ using GarageGames.Torque.Core;
 using GarageGames.Torque.GUI;
 using GarageGames.Torque.MathUtil;
 using GarageGames.Torque.Sim;
+using GarageGames.Torque.XNA;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
@@ -28,6 +29,21 @@ namespace StarterGame2D
 
         public void OnMainScreenWake(GUIControl mainGUI)
         {
+        }
+
+        private void SetupInputMap()
+        {
+            // Every pad and the keyboard can confirm, on release, so whichever device the player
+            // uses here becomes player one.
+            for (int pad = 0; pad < 4; pad++)
+            {
+                int padDeviceID = InputManager.Instance.FindDevice("gamepad" + pad);
+                InputMap.BindCommand(padDeviceID, (int)XGamePadDevice.GamePadObjects.A, null, Select);
+                InputMap.BindCommand(padDeviceID, (int)XGamePadDevice.GamePadObjects.Start, null, Select);
+            }
+
+            int keyDeviceID = InputManager.Instance.FindDevice("keyboard");
+            InputMap.BindCommand(keyDeviceID, (int)Keys.Enter, null, Select);
         }
         #endregion
 

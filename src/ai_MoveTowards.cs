@@ -2,6 +2,7 @@ using System;
 using GarageGames.Torque.Core;
 using GarageGames.Torque.MathUtil;
 using GarageGames.Torque.T2D;
+using GarageGames.Torque.Sim;
 
 
 namespace StarterGame2D

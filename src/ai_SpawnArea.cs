@@ -265,6 +265,7 @@ namespace StarterGame2D
                 }
 
                 TorqueObjectDatabase.Instance.Register(spawner);
+                _currentCount++;
             }
         }
     }

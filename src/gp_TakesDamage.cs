@@ -289,7 +289,7 @@ namespace StarterGame2D
 						}
 					}
 
-                    if (_destructionSound != miscDelegates.GameSounds.noSound)
+                    if (_destructionSound != miscDelegates.GameSounds.None)
                     {
                         miscDelegates.PlaySFX(_destructionSound);   
                     }
