@@ -96,7 +96,7 @@ namespace StarterGame2D
             chase.Speed = 200;
             gp_TakesDamage enemyDamage = new gp_TakesDamage();
             enemyDamage.HitPoints = 2;
-            enemyDamage.HitEffect = Effect("bloodSplat", 0.2f, false);
+            enemyDamage.HitEffect = Effect("bloodSplat", 0.5f, false);
             enemyDamage.HitSound = miscDelegates.GameSounds.fleshhit;
             enemyDamage.DestructionEffect = Effect("explosion", 0.5f, false);
             enemyDamage.DestructionSound = miscDelegates.GameSounds.gorekill;
