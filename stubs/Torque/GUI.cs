@@ -19,9 +19,7 @@ namespace GarageGames.Torque.GUI
 
     public enum TextAlignment
     {
-        JustifyLeft,
-        JustifyCenter,
-        JustifyRight
+        JustifyCenter
     }
 
     public static class CustomColor

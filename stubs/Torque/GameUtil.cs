@@ -25,7 +25,7 @@ namespace GarageGames.Torque.GameUtil
         /// <summary>
         /// Game time that one tick lets pass, in seconds, at a time scale of 1.
         /// </summary>
-        public const float TickSeconds = 0.032f;
+        private const float TickSeconds = 0.032f;
 
         private class Input
         {

@@ -76,8 +76,8 @@ namespace GarageGames.Torque.Sim
 
     public class Move
     {
-        public MoveStick[] Sticks = { new MoveStick(), new MoveStick() };
-        public MoveButton[] Buttons = { new MoveButton(), new MoveButton(), new MoveButton() };
+        public MoveStick[] Sticks = { new MoveStick() };
+        public MoveButton[] Buttons = { new MoveButton() };
     }
 
     public enum MoveMapTypes

@@ -257,11 +257,6 @@ namespace GarageGames.Torque.T2D
 
         private readonly List<MasslessForce> _forces = new List<MasslessForce>();
 
-        public List<MasslessForce> Forces
-        {
-            get { return _forces; }
-        }
-
         public void AddForce(MasslessForce force)
         {
             _forces.Add(force);

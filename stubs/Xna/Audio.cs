@@ -7,7 +7,6 @@ namespace Microsoft.Xna.Framework.Audio
 {
     public enum AudioStopOptions
     {
-        AsAuthored,
         Immediate
     }
 
@@ -20,11 +19,8 @@ namespace Microsoft.Xna.Framework.Audio
 
         public string Name { get; private set; }
 
-        public bool IsStopped { get; private set; }
-
         public void Stop(AudioStopOptions options)
         {
-            IsStopped = true;
             Console.WriteLine("stopped: " + Name);
         }
     }
@@ -36,11 +32,6 @@ namespace Microsoft.Xna.Framework.Audio
         internal AudioCategory(string name)
         {
             _name = name;
-        }
-
-        public string Name
-        {
-            get { return _name; }
         }
 
         public void SetVolume(float volume)

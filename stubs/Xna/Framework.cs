@@ -48,10 +48,7 @@ namespace Microsoft.Xna.Framework
     {
         public GameComponent(Game game)
         {
-            Game = game;
         }
-
-        public Game Game { get; private set; }
     }
 
     public class GameComponentCollection
