@@ -14,6 +14,11 @@ namespace StarterGame2D
     {
         public const string LevelScene = @"data\levels\levelData.txscene";
 
+        /// <summary>
+        /// The ground line: the bottom of the player's world limit, where the player stands at y 0.
+        /// </summary>
+        public const float GroundLine = 127;
+
         public static void Main()
         {
             SceneLoader.SceneLoaded += Build;
@@ -34,10 +39,27 @@ namespace StarterGame2D
             player.Size = new Vector2(150, 254);
             player.Components.AddComponent(new T2DPhysicsComponent());
             player.Components.AddComponent(new T2DForceComponent());
+            T2DWorldLimitComponent limit = new T2DWorldLimitComponent();
+            limit.MoveLimitMin = new Vector2(-1000, -1000);
+            limit.MoveLimitMax = new Vector2(1500, GroundLine);
+            player.Components.AddComponent(limit);
+
+            // The ground's trigger reaches a little above the ground line, so a player standing on
+            // it is inside, and one that jumps leaves it.
+            T2DSceneObject ground = new T2DSceneObject();
+            ground.Name = "ground";
+            ground.Position = new Vector2(0, GroundLine + 43);
+            ground.Size = new Vector2(3000, 100);
+            ground.Visible = false;
+            T2DTriggerComponent trigger = new T2DTriggerComponent();
+            trigger.OnEnter = MovementComponent.OnGround;
+            trigger.OnLeave = MovementComponent.InAir;
+            ground.Components.AddComponent(trigger);
 
             T2DSceneObject collisionBox = new T2DSceneObject();
             collisionBox.Name = "collisionbox";
             collisionBox.Visible = false;
+            collisionBox.ObjectType = "player";
             gp_TakesDamage box = new gp_TakesDamage();
             box.IsCollisionBox = true;
             box.KillObject = player;
@@ -66,8 +88,8 @@ namespace StarterGame2D
             movement.ShotGunProjectile = Projectile("pellets", new Vector2(60, 30), 2);
             movement.CollisionBox = collisionBox;
             movement.ShootSpeed = 1500;
-            movement.JumpForce = 2;
-            movement.GravityForce = 20;
+            movement.JumpForce = 100;
+            movement.GravityForce = 600;
             player.Components.AddComponent(movement);
 
             T2DSceneObject manager = new T2DSceneObject();
@@ -80,17 +102,24 @@ namespace StarterGame2D
             holyLight.Size = new Vector2(300, 300);
             holyLight.Visible = false;
             holyLight.CollisionsEnabled = false;
+            DealsDamage(holyLight, 2, false, "enemy");
 
             T2DSceneObject flashKill = Effect("flashKill", 0.5f, false);
             flashKill.Name = "flashkill";
             flashKill.IsTemplate = true;
+            flashKill.Size = new Vector2(1200, 800);
+            DealsDamage(flashKill, 2, false, "enemy");
             T2DSceneObject lightningStrike = Effect("lightningStrike", 0.5f, false);
             lightningStrike.Name = "lstrike";
             lightningStrike.IsTemplate = true;
+            lightningStrike.Size = new Vector2(150, 800);
+            DealsDamage(lightningStrike, 2, false, "enemy");
 
-            // The flying enemy chases the player, and hurts what it touches without dying of it.
+            // The flying enemy chases the player, and hurts the player's collision box without
+            // dying of it.
             T2DAnimatedSprite enemy = Effect("flyingSkull", 0, true);
             enemy.Size = new Vector2(100, 100);
+            enemy.ObjectType = "enemy";
             ai_MoveTowards chase = new ai_MoveTowards();
             chase.Target = player;
             chase.Speed = 200;
@@ -100,17 +129,13 @@ namespace StarterGame2D
             enemyDamage.HitSound = miscDelegates.GameSounds.fleshhit;
             enemyDamage.DestructionEffect = Effect("explosion", 0.5f, false);
             enemyDamage.DestructionSound = miscDelegates.GameSounds.gorekill;
-            gp_DealsDamage enemyHit = new gp_DealsDamage();
-            enemyHit.HitPoints = 1;
-            enemyHit.DeleteOnHit = false;
-            enemy.Components.AddComponent(new T2DCollisionComponent());
             enemy.Components.AddComponent(chase);
             enemy.Components.AddComponent(enemyDamage);
-            enemy.Components.AddComponent(enemyHit);
+            DealsDamage(enemy, 1, false, "player");
 
             TorqueObject[] level =
             {
-                player, collisionBox, manager, holyLight, flashKill, lightningStrike,
+                player, ground, collisionBox, manager, holyLight, flashKill, lightningStrike,
                 SpawnArea("flyingspawn", new Vector2(300, -500), enemy),
                 SpawnArea("mspawn", new Vector2(-300, -500), enemy),
                 SpawnArea("skullspawn", new Vector2(0, -600), enemy),
@@ -119,9 +144,6 @@ namespace StarterGame2D
             };
             foreach (TorqueObject obj in level)
                 TorqueObjectDatabase.Instance.Register(obj);
-
-            // The player starts on the ground, as the ground's trigger would report.
-            MovementComponent.Ground(null, player);
         }
 
         private static T2DAnimationData Animation(string name)
@@ -149,11 +171,24 @@ namespace StarterGame2D
         {
             T2DAnimatedSprite projectile = Effect(animation, 1, true);
             projectile.Size = size;
+            DealsDamage(projectile, hitPoints, true, "enemy", "pickup");
+            return projectile;
+        }
+
+        /// <summary>
+        /// Gives an object a collision component that hits objects of the given types, and the
+        /// damage that it deals them.
+        /// </summary>
+        private static void DealsDamage(T2DSceneObject obj, int hitPoints, bool deleteOnHit, params string[] types)
+        {
+            T2DCollisionComponent collision = new T2DCollisionComponent();
+            foreach (string type in types)
+                collision.CollidesWith.Add(type);
             gp_DealsDamage damage = new gp_DealsDamage();
             damage.HitPoints = hitPoints;
-            projectile.Components.AddComponent(new T2DCollisionComponent());
-            projectile.Components.AddComponent(damage);
-            return projectile;
+            damage.DeleteOnHit = deleteOnHit;
+            obj.Components.AddComponent(collision);
+            obj.Components.AddComponent(damage);
         }
 
         private static T2DSceneObject SpawnArea(string name, Vector2 position, T2DSceneObject spawnObject)
@@ -191,6 +226,7 @@ namespace StarterGame2D
             pickup.Name = name;
             pickup.Position = new Vector2(x, -95);
             pickup.Size = new Vector2(120, 120);
+            pickup.ObjectType = "pickup";
             gp_TakesDamage gift = new gp_TakesDamage();
             gift.HitPoints = 1;
             gift.IsShotGun = name == "shotgun";

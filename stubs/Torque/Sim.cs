@@ -191,6 +191,19 @@ namespace GarageGames.Torque.Sim
                 case MoveMapTypes.Move_Primary:
                     Move.Buttons[binding.MoveIndex].Pushed = value != 0;
                     break;
+                // The E and F axes feed the stick at the binding's index: 1 or -1 while held.
+                case MoveMapTypes.Move_E_Positive_Axis:
+                    Move.Sticks[binding.MoveIndex].X = value != 0 ? 1 : 0;
+                    break;
+                case MoveMapTypes.Move_E_Negative_Axis:
+                    Move.Sticks[binding.MoveIndex].X = value != 0 ? -1 : 0;
+                    break;
+                case MoveMapTypes.Move_F_Positive_Axis:
+                    Move.Sticks[binding.MoveIndex].Y = value != 0 ? 1 : 0;
+                    break;
+                case MoveMapTypes.Move_F_Negative_Axis:
+                    Move.Sticks[binding.MoveIndex].Y = value != 0 ? -1 : 0;
+                    break;
             }
         }
     }

@@ -1,8 +1,8 @@
 // Stand-in for Torque X 2D (GarageGames.Torque.T2D): not the real engine. Scene objects and their
 // components, with only the members that the game, the example and the tests call. Nothing is
-// drawn: a tick moves objects by their velocity, keeps mounted objects on their mounts, ends
-// objects past their Lifetime and calls the collision delegates of overlapping boxes. Forces are
-// kept, not applied.
+// drawn: a tick applies forces, moves objects by their velocity within their world limits, keeps
+// mounted objects on their mounts, ends objects past their Lifetime, calls the triggers of boxes
+// that begin or stop to overlap and the collision delegates of overlapping boxes.
 using System;
 using System.Collections.Generic;
 using GarageGames.Torque.Core;
@@ -38,6 +38,11 @@ namespace GarageGames.Torque.T2D
         public Vector2 Position { get; set; }
 
         public Vector2 Size { get; set; }
+
+        /// <summary>
+        /// The type that a collision component's CollidesWith names.
+        /// </summary>
+        public string ObjectType { get; set; }
 
         public bool Visible { get; set; }
 
@@ -86,7 +91,8 @@ namespace GarageGames.Torque.T2D
         }
 
         /// <summary>
-        /// One tick of the scene: movement, mounts, lifetimes, collisions, then deletes.
+        /// One tick of the scene: forces, movement, world limits, mounts, lifetimes, triggers,
+        /// collisions, then deletes.
         /// </summary>
         internal static void _AdvanceScene(float dt)
         {
@@ -100,8 +106,13 @@ namespace GarageGames.Torque.T2D
 
             foreach (T2DSceneObject obj in scene)
             {
+                T2DForceComponent forces = obj.Components.FindComponent<T2DForceComponent>();
+                if (forces != null && obj.Physics != null)
+                    forces._Apply(obj.Physics, dt);
                 if (obj.Physics != null)
                     obj.Position += obj.Physics.Velocity * dt;
+                if (obj.WorldLimit != null)
+                    obj.WorldLimit._Keep(obj);
             }
 
             foreach (T2DSceneObject obj in scene)
@@ -116,6 +127,13 @@ namespace GarageGames.Torque.T2D
                 }
             }
 
+            foreach (T2DSceneObject obj in scene)
+            {
+                T2DTriggerComponent trigger = obj.Components.FindComponent<T2DTriggerComponent>();
+                if (trigger != null && obj.IsRegistered)
+                    trigger._Check(scene);
+            }
+
             List<T2DSceneObject> colliders = scene.FindAll(o => o.CollisionsEnabled && o.Collision != null);
             foreach (T2DSceneObject ours in colliders)
             {
@@ -123,7 +141,7 @@ namespace GarageGames.Torque.T2D
                 {
                     if (ours == theirs || ours.MarkForDelete || theirs.MarkForDelete || !ours.IsRegistered || !theirs.IsRegistered)
                         continue;
-                    if (!_Overlap(ours, theirs))
+                    if (!_Overlap(ours, theirs) || !ours.Collision._CollidesWith(theirs))
                         continue;
                     T2DCollisionInfo info = new T2DCollisionInfo();
                     T2DResolveCollisionDelegate resolve = ours.Collision.ResolveCollision;
@@ -142,7 +160,7 @@ namespace GarageGames.Torque.T2D
             }
         }
 
-        private static bool _Overlap(T2DSceneObject a, T2DSceneObject b)
+        internal static bool _Overlap(T2DSceneObject a, T2DSceneObject b)
         {
             return System.Math.Abs(a.Position.X - b.Position.X) * 2 < a.Size.X + b.Size.X
                 && System.Math.Abs(a.Position.Y - b.Position.Y) * 2 < a.Size.Y + b.Size.Y;
@@ -224,9 +242,19 @@ namespace GarageGames.Torque.T2D
 
     public class T2DCollisionComponent : TorqueComponent
     {
+        private readonly HashSet<string> _collidesWith = new HashSet<string>();
+
         public T2DOnCollisionDelegate OnCollision { get; set; }
 
         public T2DResolveCollisionDelegate ResolveCollision { get; set; }
+
+        /// <summary>
+        /// The object types that this object collides with; empty for every type.
+        /// </summary>
+        public ICollection<string> CollidesWith
+        {
+            get { return _collidesWith; }
+        }
 
         public override void CopyTo(TorqueComponent obj)
         {
@@ -234,6 +262,12 @@ namespace GarageGames.Torque.T2D
             T2DCollisionComponent collision = (T2DCollisionComponent)obj;
             collision.OnCollision = OnCollision;
             collision.ResolveCollision = ResolveCollision;
+            collision._collidesWith.UnionWith(_collidesWith);
+        }
+
+        internal bool _CollidesWith(T2DSceneObject theirs)
+        {
+            return _collidesWith.Count == 0 || (theirs.ObjectType != null && _collidesWith.Contains(theirs.ObjectType));
         }
     }
 
@@ -242,6 +276,57 @@ namespace GarageGames.Torque.T2D
         public Vector2 MoveLimitMin { get; set; }
 
         public Vector2 MoveLimitMax { get; set; }
+
+        /// <summary>
+        /// Keeps the object's box inside the limits; at an edge it stops, its velocity on that
+        /// axis 0.
+        /// </summary>
+        internal void _Keep(T2DSceneObject obj)
+        {
+            Vector2 half = obj.Size * 0.5f;
+            float x = System.Math.Min(System.Math.Max(obj.Position.X, MoveLimitMin.X + half.X), MoveLimitMax.X - half.X);
+            float y = System.Math.Min(System.Math.Max(obj.Position.Y, MoveLimitMin.Y + half.Y), MoveLimitMax.Y - half.Y);
+            if (obj.Physics != null && x != obj.Position.X)
+                obj.Physics.VelocityX = 0;
+            if (obj.Physics != null && y != obj.Position.Y)
+                obj.Physics.VelocityY = 0;
+            obj.Position = new Vector2(x, y);
+        }
+    }
+
+    public class T2DTriggerComponent : TorqueComponent
+    {
+        private HashSet<T2DSceneObject> _inside = new HashSet<T2DSceneObject>();
+
+        public T2DTriggerComponentOnEnterDelegate OnEnter { get; set; }
+
+        public T2DTriggerComponentOnLeaveDelegate OnLeave { get; set; }
+
+        /// <summary>
+        /// Calls OnEnter for each object whose box has begun to overlap the owner's, and OnLeave
+        /// for each that has stopped.
+        /// </summary>
+        internal void _Check(List<T2DSceneObject> scene)
+        {
+            T2DSceneObject owner = (T2DSceneObject)Owner;
+            HashSet<T2DSceneObject> inside = new HashSet<T2DSceneObject>();
+            foreach (T2DSceneObject obj in scene)
+            {
+                if (obj != owner && obj.IsRegistered && T2DSceneObject._Overlap(owner, obj))
+                    inside.Add(obj);
+            }
+            foreach (T2DSceneObject obj in inside)
+            {
+                if (!_inside.Contains(obj) && OnEnter != null)
+                    OnEnter(owner, obj);
+            }
+            foreach (T2DSceneObject obj in _inside)
+            {
+                if (!inside.Contains(obj) && OnLeave != null)
+                    OnLeave(owner, obj);
+            }
+            _inside = inside;
+        }
     }
 
     public class T2DForceComponent : TorqueComponent
@@ -260,6 +345,19 @@ namespace GarageGames.Torque.T2D
         public void AddForce(MasslessForce force)
         {
             _forces.Add(force);
+        }
+
+        /// <summary>
+        /// Adds each force to the velocity: InitialStrength units/s² along ConstantDirection,
+        /// degrees in world space, 0 pointing down the screen (+Y).
+        /// </summary>
+        internal void _Apply(T2DPhysicsComponent physics, float dt)
+        {
+            foreach (MasslessForce force in _forces)
+            {
+                double angle = force.ConstantDirection * System.Math.PI / 180;
+                physics.Velocity += new Vector2((float)System.Math.Sin(angle), (float)System.Math.Cos(angle)) * (force.InitialStrength * dt);
+            }
         }
     }
 

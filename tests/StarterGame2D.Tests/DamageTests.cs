@@ -59,14 +59,31 @@ namespace StarterGame2D.Tests
         }
 
         [Fact]
-        public void EnemyTouchingTheCollisionBoxDeletesThePlayer()
+        public void EnemyTouchingTheCollisionBoxDeletesThePlayerAndSparesOtherEnemies()
         {
             Play.ToLevel();
             T2DSceneObject enemy = Play.Enemy(0, 0);
+            T2DSceneObject other = Play.Enemy(0, 0);
             Play.Step("1");
             Assert.True(Game.Instance.IsDead);
             Assert.Null(Play.Find("player"));
             Assert.True(enemy.IsRegistered);
+            Assert.Equal(2, enemy.Components.FindComponent<gp_TakesDamage>().HitPoints);
+            Assert.Equal(2, other.Components.FindComponent<gp_TakesDamage>().HitPoints);
+        }
+
+        [Fact]
+        public void HolyLightDestroysAnEnemyThatTouchesItAndSparesThePlayer()
+        {
+            Play.ToLevel();
+            // As the cross gives it.
+            Play.Find("holylight").Mount(Play.Find("player"), "LinkPoint1", true);
+            Game.Instance.HasLight = true;
+            T2DSceneObject enemy = Play.Enemy(0, -260);
+
+            Assert.Contains("sound: gorekill", Play.Step("20"));
+            Assert.False(enemy.IsRegistered);
+            Assert.False(Game.Instance.IsDead);
         }
     }
 }

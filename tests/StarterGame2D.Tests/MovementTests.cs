@@ -28,16 +28,22 @@ namespace StarterGame2D.Tests
         }
 
         [Fact]
-        public void JumpsOnlyOnTheGroundByGravityPlusJumpForce()
+        public void JumpsOnlyOnTheGroundAndLandsThroughTheGroundsTrigger()
         {
             Play.ToLevel();
-            T2DSceneObject player = Play.Find("player");
+            T2DAnimatedSprite player = (T2DAnimatedSprite)Play.Find("player");
+            // The impulse is gravity plus jump force, 700 up; a tick of gravity takes 19.2 off.
             Play.Step("Space");
-            Assert.Equal(-22, player.Physics.VelocityY);
+            Assert.Equal(-680.8f, player.Physics.VelocityY, 2);
 
-            MovementComponent.Air(null, player);
             Play.Step("gamepad0.A");
-            Assert.Equal(-22, player.Physics.VelocityY);
+            Assert.Equal("jump", player.AnimationData.Name);
+            Assert.Equal(-661.6f, player.Physics.VelocityY, 2);
+
+            Play.Step("100");
+            Assert.Equal("run", player.AnimationData.Name);
+            Assert.Equal(0, player.Position.Y);
+            Assert.Equal(0, player.Physics.VelocityY);
         }
 
         [Fact]
@@ -51,6 +57,19 @@ namespace StarterGame2D.Tests
         }
 
         [Fact]
+        public void KeyboardRightRunsAndDownSlides()
+        {
+            Play.ToLevel();
+            T2DAnimatedSprite player = (T2DAnimatedSprite)Play.Find("player");
+            Play.Step("Right 10");
+            Assert.Equal(400, player.Physics.VelocityX);
+            Assert.Equal(128, player.Position.X, 3);
+
+            Play.Step("Down");
+            Assert.Equal("slide", player.AnimationData.Name);
+        }
+
+        [Fact]
         public void StickDownSlidesOnlyOnTheGround()
         {
             Play.ToLevel();
@@ -59,7 +78,7 @@ namespace StarterGame2D.Tests
             Assert.Equal("slide", player.AnimationData.Name);
             Assert.Equal(new Vector2(200, 92), Play.Movement.CollisionBox.Size);
 
-            MovementComponent.Air(null, player);
+            Play.Step("Space");
             Play.Step("gamepad0.LeftThumbY=-1");
             Assert.Equal("jump", player.AnimationData.Name);
             Assert.Equal(new Vector2(92.172f, 253.952f), Play.Movement.CollisionBox.Size);
