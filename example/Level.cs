@@ -17,7 +17,7 @@ namespace StarterGame2D
         /// <summary>
         /// The ground line: the bottom of the player's world limit, where the player stands at y 0.
         /// </summary>
-        public const float GroundLine = 127;
+        private const float GroundLine = 127;
 
         public static void Main()
         {

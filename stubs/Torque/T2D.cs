@@ -106,11 +106,13 @@ namespace GarageGames.Torque.T2D
 
             foreach (T2DSceneObject obj in scene)
             {
-                T2DForceComponent forces = obj.Components.FindComponent<T2DForceComponent>();
-                if (forces != null && obj.Physics != null)
-                    forces._Apply(obj.Physics, dt);
                 if (obj.Physics != null)
+                {
+                    T2DForceComponent forces = obj.Components.FindComponent<T2DForceComponent>();
+                    if (forces != null)
+                        forces._Apply(obj.Physics, dt);
                     obj.Position += obj.Physics.Velocity * dt;
+                }
                 if (obj.WorldLimit != null)
                     obj.WorldLimit._Keep(obj);
             }
@@ -130,7 +132,7 @@ namespace GarageGames.Torque.T2D
             foreach (T2DSceneObject obj in scene)
             {
                 T2DTriggerComponent trigger = obj.Components.FindComponent<T2DTriggerComponent>();
-                if (trigger != null && obj.IsRegistered)
+                if (trigger != null)
                     trigger._Check(scene);
             }
 
@@ -312,7 +314,7 @@ namespace GarageGames.Torque.T2D
             HashSet<T2DSceneObject> inside = new HashSet<T2DSceneObject>();
             foreach (T2DSceneObject obj in scene)
             {
-                if (obj != owner && obj.IsRegistered && T2DSceneObject._Overlap(owner, obj))
+                if (obj != owner && T2DSceneObject._Overlap(owner, obj))
                     inside.Add(obj);
             }
             foreach (T2DSceneObject obj in inside)
