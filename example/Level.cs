@@ -133,9 +133,28 @@ namespace StarterGame2D
             enemy.Components.AddComponent(enemyDamage);
             DealsDamage(enemy, 1, false, "player");
 
+            // A cloud drifts right high above the ground and, at the level's edge, wraps round to
+            // come back in from the other side.
+            T2DSceneObject cloud = new T2DSceneObject();
+            cloud.Name = "cloud";
+            cloud.Position = new Vector2(0, -700);
+            cloud.Size = new Vector2(200, 100);
+            cloud.CollisionsEnabled = false;
+            T2DPhysicsComponent drift = new T2DPhysicsComponent();
+            drift.Velocity = new Vector2(300, 0);
+            cloud.Components.AddComponent(drift);
+            T2DWorldLimitComponent wrap = new T2DWorldLimitComponent();
+            wrap.MoveLimitMin = new Vector2(-1000, -1000);
+            wrap.MoveLimitMax = new Vector2(1500, 1000);
+            wrap.CallOnWorldLimit = true;
+            cloud.Components.AddComponent(wrap);
+            T2DCollisionComponent edge = new T2DCollisionComponent();
+            edge.OnCollision = miscDelegates.WorldWrapLimit;
+            cloud.Components.AddComponent(edge);
+
             TorqueObject[] level =
             {
-                player, ground, collisionBox, manager, holyLight, flashKill, lightningStrike,
+                player, ground, collisionBox, manager, holyLight, flashKill, lightningStrike, cloud,
                 SpawnArea("flyingspawn", new Vector2(300, -500), enemy),
                 SpawnArea("mspawn", new Vector2(-300, -500), enemy),
                 SpawnArea("skullspawn", new Vector2(0, -600), enemy),

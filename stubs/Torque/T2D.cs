@@ -1,8 +1,10 @@
 // Stand-in for Torque X 2D (GarageGames.Torque.T2D): not the real engine. Scene objects and their
 // components, with only the members that the game, the example and the tests call. Nothing is
-// drawn: a tick applies forces, moves objects by their velocity within their world limits, keeps
-// mounted objects on their mounts, ends objects past their Lifetime, calls the triggers of boxes
-// that begin or stop to overlap and the collision delegates of overlapping boxes.
+// drawn: a tick applies forces, moves objects by their velocity within their world limits (or, for
+// a limit with CallOnWorldLimit, calls the owner's OnCollision with no other object when its box
+// reaches a limit, whether or not collisions are enabled), keeps mounted objects on their mounts,
+// ends objects past their Lifetime, calls the triggers of boxes that begin or stop to overlap and
+// the collision delegates of overlapping boxes.
 using System;
 using System.Collections.Generic;
 using GarageGames.Torque.Core;
@@ -280,12 +282,29 @@ namespace GarageGames.Torque.T2D
         public Vector2 MoveLimitMax { get; set; }
 
         /// <summary>
+        /// True to call the owner's OnCollision at a limit instead of stopping it there.
+        /// </summary>
+        public bool CallOnWorldLimit { get; set; }
+
+        /// <summary>
         /// Keeps the object's box inside the limits; at an edge it stops, its velocity on that
-        /// axis 0.
+        /// axis 0. With CallOnWorldLimit, a box that reaches a limit is left to OnCollision.
         /// </summary>
         internal void _Keep(T2DSceneObject obj)
         {
             Vector2 half = obj.Size * 0.5f;
+            if (CallOnWorldLimit)
+            {
+                bool reached = obj.Position.X - half.X <= MoveLimitMin.X || obj.Position.X + half.X >= MoveLimitMax.X
+                    || obj.Position.Y - half.Y <= MoveLimitMin.Y || obj.Position.Y + half.Y >= MoveLimitMax.Y;
+                if (reached && obj.Collision != null && obj.Collision.OnCollision != null)
+                {
+                    T2DResolveCollisionDelegate resolve = null;
+                    T2DCollisionMaterial material = null;
+                    obj.Collision.OnCollision(obj, null, new T2DCollisionInfo(), ref resolve, ref material);
+                }
+                return;
+            }
             float x = System.Math.Min(System.Math.Max(obj.Position.X, MoveLimitMin.X + half.X), MoveLimitMax.X - half.X);
             float y = System.Math.Min(System.Math.Max(obj.Position.Y, MoveLimitMin.Y + half.Y), MoveLimitMax.Y - half.Y);
             if (obj.Physics != null && x != obj.Position.X)

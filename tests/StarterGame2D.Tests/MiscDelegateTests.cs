@@ -25,6 +25,17 @@ namespace StarterGame2D.Tests
         }
 
         [Fact]
+        public void TheLevelsCloudWrapsFromTheRightEdgeToTheLeft()
+        {
+            Play.ToLevel();
+            T2DSceneObject cloud = Play.Find("cloud");
+            cloud.Position = new Vector2(1395, -700);
+            Play.Step("1");
+            Assert.Equal(-799.9f, cloud.Position.X, 3);
+            Assert.Equal(300, cloud.Physics.VelocityX);
+        }
+
+        [Fact]
         public void WorldWrapLimitMovesAnObjectAtALimitToTheOtherSide()
         {
             Play.Start();
