@@ -162,8 +162,8 @@ namespace StarterGame2D
             InputMap.BindCommand(xbox360pad, (int)InputActions.JoystickDown, MoveDown, null);
             InputMap.BindCommand(xbox360pad, (int)InputActions.ButtonDpadUp, MoveUp, null);
             InputMap.BindCommand(xbox360pad, (int)InputActions.ButtonDpadDown, MoveDown, null);
-            InputMap.BindCommand(xbox360pad, (int)InputActions.ButtonDpadLeft, null, VolumeUp);
-            InputMap.BindCommand(xbox360pad, (int)InputActions.ButtonDpadRight, null, VolumeDown);
+            InputMap.BindCommand(xbox360pad, (int)InputActions.ButtonDpadLeft, null, VolumeDown);
+            InputMap.BindCommand(xbox360pad, (int)InputActions.ButtonDpadRight, null, VolumeUp);
             InputMap.BindCommand(xbox360pad, (int)InputActions.ButtonA, null, Select);
             InputMap.BindCommand(xbox360pad, (int)InputActions.ButtonB, null, null);
             InputMap.BindCommand(xbox360pad, (int)InputActions.ButtonStart, null, BackOut);
@@ -210,22 +210,22 @@ namespace StarterGame2D
             AudioCategory musicCategory = Game.Instance.Engine.SFXDevice.GetCategory("Music");
             // Each press moves the Music category volume by 0.1.
             Game.Instance.MusicVol += 0.1f;
-            musicCategory.SetVolume(Game.Instance.MusicVol);
 
-            // The stored volume is capped at 2.0.
+            // The volume is capped at 2.0 before it is applied.
             if (Game.Instance.MusicVol >= 2)
                 Game.Instance.MusicVol = 2.0f;
+            musicCategory.SetVolume(Game.Instance.MusicVol);
         }
 
         public void VolumeDown()
         {
             AudioCategory musicCategory = Game.Instance.Engine.SFXDevice.GetCategory("Music");
             Game.Instance.MusicVol -= 0.1f;
-            musicCategory.SetVolume(Game.Instance.MusicVol);
 
-            // The stored volume is floored at 0.1.
+            // The volume is floored at 0.1 before it is applied.
             if (Game.Instance.MusicVol <= .1f)
                 Game.Instance.MusicVol = 0.1f;
+            musicCategory.SetVolume(Game.Instance.MusicVol);
 
         }
 

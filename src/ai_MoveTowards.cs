@@ -45,8 +45,10 @@ namespace StarterGame2D
         public virtual void ProcessTick(GarageGames.Torque.Sim.Move move, float dt)
         {
             // Velocity is rebuilt every tick from both current positions, so a moving target is
-            // followed rather than its starting point.
-            _sceneObject.Physics.Velocity = T2DVectorUtil.VelocityFromTarget(_sceneObject.Position, _target.Position, _speed);
+            // followed rather than its starting point. A disabled component, or one with no
+            // target, leaves the velocity as it is.
+            if (_enable && _target != null)
+                _sceneObject.Physics.Velocity = T2DVectorUtil.VelocityFromTarget(_sceneObject.Position, _target.Position, _speed);
         }
 
         public virtual void InterpolateTick(float k)

@@ -198,6 +198,8 @@ namespace StarterGame2D
 			comp.IsShotGun = IsShotGun;
 			comp.IsMachineGun = IsMachineGun;
 			comp.IsCross = IsCross;
+			comp.IsCollisionBox = IsCollisionBox;
+			comp.KillObject = KillObject;
         }
 
         // If this objects hits points are above zero, apply damage.

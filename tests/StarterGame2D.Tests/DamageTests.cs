@@ -73,6 +73,18 @@ namespace StarterGame2D.Tests
         }
 
         [Fact]
+        public void AClonedCollisionBoxStillKillsThePlayer()
+        {
+            Play.ToLevel();
+            T2DSceneObject box = (T2DSceneObject)Play.Find("collisionbox").Clone();
+            GarageGames.Torque.Core.TorqueObjectDatabase.Instance.Register(box);
+            box.Components.FindComponent<gp_TakesDamage>().DoDamage(1);
+            Play.Step("1");
+            Assert.True(Game.Instance.IsDead);
+            Assert.Null(Play.Find("player"));
+        }
+
+        [Fact]
         public void HolyLightDestroysAnEnemyThatTouchesItAndSparesThePlayer()
         {
             Play.ToLevel();

@@ -26,12 +26,18 @@ namespace StarterGame2D.Tests
         {
             ToMusicPlayer();
             Game.Instance.MusicVol = 1.95f;
-            Assert.Contains("volume Music: 2.05", Play.Step("Right"));
+            Assert.Contains("volume Music: 2\n", Play.Step("Right"));
             Assert.Equal(2.0f, Game.Instance.MusicVol);
 
             Game.Instance.MusicVol = 0.15f;
             Play.Step("Left");
             Assert.Equal(0.1f, Game.Instance.MusicVol);
+
+            // The pad's right raises the volume and its left lowers it, as on the keyboard.
+            Play.Step("gamepad0.Right");
+            Assert.Equal(0.2f, Game.Instance.MusicVol, 4);
+            Play.Step("gamepad0.Left");
+            Assert.Equal(0.1f, Game.Instance.MusicVol, 4);
         }
 
         [Fact]

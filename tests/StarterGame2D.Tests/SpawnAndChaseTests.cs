@@ -84,5 +84,22 @@ namespace StarterGame2D.Tests
             Assert.Equal(-120, enemy.Physics.VelocityX, 3);
             Assert.Equal(160, enemy.Physics.VelocityY, 3);
         }
+
+        [Fact]
+        public void AChaseThatIsDisabledOrHasNoTargetLeavesTheVelocityAlone()
+        {
+            Play.ToLevel();
+            T2DSceneObject enemy = Play.Enemy(300, -400);
+            ai_MoveTowards chase = enemy.Components.FindComponent<ai_MoveTowards>();
+            enemy.Physics.Velocity = new Vector2(5, 0);
+            chase.Enable = false;
+            Play.Step("1");
+            Assert.Equal(new Vector2(5, 0), enemy.Physics.Velocity);
+
+            chase.Enable = true;
+            chase.Target = null;
+            Play.Step("1");
+            Assert.Equal(new Vector2(5, 0), enemy.Physics.Velocity);
+        }
     }
 }
