@@ -1,3 +1,4 @@
+using GarageGames.Torque.Core;
 using GarageGames.Torque.T2D;
 using Xunit;
 
@@ -77,7 +78,7 @@ namespace StarterGame2D.Tests
         {
             Play.ToLevel();
             T2DSceneObject box = (T2DSceneObject)Play.Find("collisionbox").Clone();
-            GarageGames.Torque.Core.TorqueObjectDatabase.Instance.Register(box);
+            TorqueObjectDatabase.Instance.Register(box);
             box.Components.FindComponent<gp_TakesDamage>().DoDamage(1);
             Play.Step("1");
             Assert.True(Game.Instance.IsDead);
