@@ -6,6 +6,7 @@ using GarageGames.Torque.T2D;
 using GarageGames.Torque.Core;
 using GarageGames.Torque.Sim;
 using GarageGames.Torque.GUI;
+using GarageGames.Torque.XNA;
 
 namespace StarterGame2D
 {
@@ -158,16 +159,16 @@ namespace StarterGame2D
             // The third argument runs when the input is pressed and the fourth when it is
             // released. Stick and D-pad up/down therefore move on press, while the other pad
             // bindings act on release.
-            InputMap.BindCommand(xbox360pad, (int)InputActions.JoystickUp, MoveUp, null);
-            InputMap.BindCommand(xbox360pad, (int)InputActions.JoystickDown, MoveDown, null);
-            InputMap.BindCommand(xbox360pad, (int)InputActions.ButtonDpadUp, MoveUp, null);
-            InputMap.BindCommand(xbox360pad, (int)InputActions.ButtonDpadDown, MoveDown, null);
-            InputMap.BindCommand(xbox360pad, (int)InputActions.ButtonDpadLeft, null, VolumeDown);
-            InputMap.BindCommand(xbox360pad, (int)InputActions.ButtonDpadRight, null, VolumeUp);
-            InputMap.BindCommand(xbox360pad, (int)InputActions.ButtonA, null, Select);
-            InputMap.BindCommand(xbox360pad, (int)InputActions.ButtonB, null, null);
-            InputMap.BindCommand(xbox360pad, (int)InputActions.ButtonStart, null, BackOut);
-            InputMap.BindCommand(xbox360pad, (int)InputActions.ButtonY, null, Stopmusic);
+            InputMap.BindCommand(xbox360pad, (int)XGamePadDevice.GamePadObjects.LeftThumbUp, MoveUp, null);
+            InputMap.BindCommand(xbox360pad, (int)XGamePadDevice.GamePadObjects.LeftThumbDown, MoveDown, null);
+            InputMap.BindCommand(xbox360pad, (int)XGamePadDevice.GamePadObjects.Up, MoveUp, null);
+            InputMap.BindCommand(xbox360pad, (int)XGamePadDevice.GamePadObjects.Down, MoveDown, null);
+            InputMap.BindCommand(xbox360pad, (int)XGamePadDevice.GamePadObjects.Left, null, VolumeDown);
+            InputMap.BindCommand(xbox360pad, (int)XGamePadDevice.GamePadObjects.Right, null, VolumeUp);
+            InputMap.BindCommand(xbox360pad, (int)XGamePadDevice.GamePadObjects.A, null, Select);
+            InputMap.BindCommand(xbox360pad, (int)XGamePadDevice.GamePadObjects.B, null, null);
+            InputMap.BindCommand(xbox360pad, (int)XGamePadDevice.GamePadObjects.Start, null, BackOut);
+            InputMap.BindCommand(xbox360pad, (int)XGamePadDevice.GamePadObjects.Y, null, Stopmusic);
 
             //lets add the keyboard movement, too
             int keyboardId = InputManager.Instance.FindDevice("keyboard");

@@ -5,6 +5,7 @@ using GarageGames.Torque.MathUtil;
 using GarageGames.Torque.Materials;
 using GarageGames.Torque.Sim;
 using GarageGames.Torque.T2D;
+using GarageGames.Torque.XNA;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework;
 
@@ -39,12 +40,12 @@ namespace StarterGame2D
 
         private void SetupInputMap()
 		{
-			InputMap.BindCommand((int)Game.Instance.Player1ControllerIndex, (int)NamedAction.Start, null, null);
+			InputMap.BindCommand((int)Game.Instance.Player1ControllerIndex, (int)XGamePadDevice.GamePadObjects.Start, null, null);
 			//if player presses b, goto main menu
-			InputMap.BindCommand((int)Game.Instance.Player1ControllerIndex, (int)NamedAction.b, null, new InputMap.BreakDelegate(On_B));
+			InputMap.BindCommand((int)Game.Instance.Player1ControllerIndex, (int)XGamePadDevice.GamePadObjects.B, null, new InputMap.BreakDelegate(On_B));
 			//if player presses x, goto xbox marketplace and buy full version of game
-			InputMap.BindCommand((int)Game.Instance.Player1ControllerIndex, (int)NamedAction.x, null, new InputMap.BreakDelegate(On_X));
-			InputMap.BindCommand((int)Game.Instance.Player1ControllerIndex, (int)NamedAction.y, null, null);
+			InputMap.BindCommand((int)Game.Instance.Player1ControllerIndex, (int)XGamePadDevice.GamePadObjects.X, null, new InputMap.BreakDelegate(On_X));
+			InputMap.BindCommand((int)Game.Instance.Player1ControllerIndex, (int)XGamePadDevice.GamePadObjects.Y, null, null);
 	    
         }
 

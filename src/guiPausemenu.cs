@@ -164,14 +164,14 @@ namespace StarterGame2D
 		private void SetupInputMap()
         {
             int gamepadDevice = InputManager.Instance.FindDevice("gamepad" + Game.Instance.Player1ControllerIndex);
-			InputMap.BindCommand(gamepadDevice, (int)GamepadDigitalInput.PAD_LUP, MoveUp, null);
-            InputMap.BindCommand(gamepadDevice, (int)GamepadDigitalInput.PAD_LDOWN, MoveDown, null);
-			InputMap.BindCommand(gamepadDevice, (int)GamepadDigitalInput.PAD_DUP, MoveUp, null);
-            InputMap.BindCommand(gamepadDevice, (int)GamepadDigitalInput.PAD_DDOWN, MoveDown, null);
-            InputMap.BindCommand(gamepadDevice, (int)GamepadDigitalInput.PAD_B, null, Select);
-            InputMap.BindCommand(gamepadDevice, (int)GamepadDigitalInput.PAD_A, null, Select);
-            InputMap.BindCommand(gamepadDevice, (int)GamepadDigitalInput.PAD_START, null, null);
-            InputMap.BindCommand(gamepadDevice, (int)GamepadDigitalInput.PAD_SEL, null, null);
+			InputMap.BindCommand(gamepadDevice, (int)XGamePadDevice.GamePadObjects.LeftThumbUp, MoveUp, null);
+            InputMap.BindCommand(gamepadDevice, (int)XGamePadDevice.GamePadObjects.LeftThumbDown, MoveDown, null);
+			InputMap.BindCommand(gamepadDevice, (int)XGamePadDevice.GamePadObjects.Up, MoveUp, null);
+            InputMap.BindCommand(gamepadDevice, (int)XGamePadDevice.GamePadObjects.Down, MoveDown, null);
+            InputMap.BindCommand(gamepadDevice, (int)XGamePadDevice.GamePadObjects.B, null, Select);
+            InputMap.BindCommand(gamepadDevice, (int)XGamePadDevice.GamePadObjects.A, null, Select);
+            InputMap.BindCommand(gamepadDevice, (int)XGamePadDevice.GamePadObjects.Start, null, null);
+            InputMap.BindCommand(gamepadDevice, (int)XGamePadDevice.GamePadObjects.Back, null, null);
 			
 			int keyboardDevice = InputManager.Instance.FindDevice("keyboard");
             InputMap.BindCommand(keyboardDevice, (int)Keys.Down, null, MoveDown);
