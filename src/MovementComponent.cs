@@ -504,12 +504,9 @@ namespace StarterGame2D
             {
 
                 #region GamePadContols
-                var sticks = move.Sticks;
-                var stick = sticks[0];
-
                 // A stick pushed below -0.55 on Y counts as a slide request. Smaller tilts are
                 // ignored so a slightly off-centre stick does not trigger it.
-                if (stick.Y < -.55)
+                if (move.Sticks[0].Y < -.55)
                 {
                     // Sliding needs the player on the ground and GameTimeScale equal to 1. Pausing
                     // sets the scale to 0, which blocks a slide from starting while paused.
@@ -545,9 +542,7 @@ namespace StarterGame2D
 
                     // Ground shooting is handled only in this branch, so the player cannot shoot
                     // while sliding.
-                    var buttons = move.Buttons;
-                    var button = buttons[0];
-                    if (button.Pushed)
+                    if (move.Buttons[0].Pushed)
                     {
                         ShootFunction();
                         _collisionBox.Mount(_sceneObject, "LinkPoint1", true);
@@ -615,7 +610,7 @@ namespace StarterGame2D
             GarageGames.Torque.Sim.ProcessList.Instance.AddTickCallback(Owner, this);
             #region Forces
             // Apply gravity
-            T2DForceComponent _tempForce = Owner.Components.FindComponent<T2DForceComponent>() as T2DForceComponent;
+            T2DForceComponent _tempForce = Owner.Components.FindComponent<T2DForceComponent>();
             // Initial, minimum and maximum strength are all set to GravityForce, so gravity stays
             // constant. The force is given in world space, so it does not rotate with the sprite.
             T2DForceComponent.MasslessForce gravityTemp = new T2DForceComponent.MasslessForce();

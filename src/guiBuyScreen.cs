@@ -40,12 +40,12 @@ namespace StarterGame2D
 
         private void SetupInputMap()
 		{
-			InputMap.BindCommand((int)Game.Instance.Player1ControllerIndex, (int)XGamePadDevice.GamePadObjects.Start, null, null);
+			InputMap.BindCommand(Game.Instance.Player1ControllerIndex, (int)XGamePadDevice.GamePadObjects.Start, null, null);
 			//if player presses b, goto main menu
-			InputMap.BindCommand((int)Game.Instance.Player1ControllerIndex, (int)XGamePadDevice.GamePadObjects.B, null, new InputMap.BreakDelegate(On_B));
+			InputMap.BindCommand(Game.Instance.Player1ControllerIndex, (int)XGamePadDevice.GamePadObjects.B, null, new InputMap.BreakDelegate(On_B));
 			//if player presses x, goto xbox marketplace and buy full version of game
-			InputMap.BindCommand((int)Game.Instance.Player1ControllerIndex, (int)XGamePadDevice.GamePadObjects.X, null, new InputMap.BreakDelegate(On_X));
-			InputMap.BindCommand((int)Game.Instance.Player1ControllerIndex, (int)XGamePadDevice.GamePadObjects.Y, null, null);
+			InputMap.BindCommand(Game.Instance.Player1ControllerIndex, (int)XGamePadDevice.GamePadObjects.X, null, new InputMap.BreakDelegate(On_X));
+			InputMap.BindCommand(Game.Instance.Player1ControllerIndex, (int)XGamePadDevice.GamePadObjects.Y, null, null);
 	    
         }
 
