@@ -50,9 +50,9 @@ namespace StarterGame2D
             #region Lightning count down
             if (Game.Instance.HasLight == true)
             {
-                T2DSceneObject Flyingspawn = TorqueObjectDatabase.Instance.FindObject<T2DSceneObject>("holylight");
-                Flyingspawn.Visible = true;
-                Flyingspawn.CollisionsEnabled = true;
+                T2DSceneObject holyLight = TorqueObjectDatabase.Instance.FindObject<T2DSceneObject>("holylight");
+                holyLight.Visible = true;
+                holyLight.CollisionsEnabled = true;
 
                 // The light's lifetime advances only at time scale 1, so a pause at scale 0 holds
                 // it.
@@ -66,9 +66,9 @@ namespace StarterGame2D
             // restarts at 0.
             if (Game.Instance.lightlifeCount >= 1100)
             {
-                T2DSceneObject Flyingspawn = TorqueObjectDatabase.Instance.FindObject<T2DSceneObject>("holylight");
-                Flyingspawn.Visible = false;
-                Flyingspawn.CollisionsEnabled = false;
+                T2DSceneObject holyLight = TorqueObjectDatabase.Instance.FindObject<T2DSceneObject>("holylight");
+                holyLight.Visible = false;
+                holyLight.CollisionsEnabled = false;
                 Game.Instance.HasLight = false;
                 Game.Instance.lightlifeCount = 0;
             }
@@ -85,53 +85,53 @@ namespace StarterGame2D
                 // All of these objects must exist in the loaded scene. A name that is not found
                 // gives null, which the spawner code below dereferences.
                 T2DSceneObject Flyingspawn = TorqueObjectDatabase.Instance.FindObject<T2DSceneObject>("flyingspawn");
-                ai_SpawnArea flip = Flyingspawn.Components.FindComponent<ai_SpawnArea>();
+                ai_SpawnArea flyingSpawnArea = Flyingspawn.Components.FindComponent<ai_SpawnArea>();
 
-                T2DSceneObject spawn1 = TorqueObjectDatabase.Instance.FindObject<T2DSceneObject>("mspawn");
-                ai_SpawnArea fleh = spawn1.Components.FindComponent<ai_SpawnArea>();
+                T2DSceneObject mspawn = TorqueObjectDatabase.Instance.FindObject<T2DSceneObject>("mspawn");
+                ai_SpawnArea mSpawnArea = mspawn.Components.FindComponent<ai_SpawnArea>();
 
-                T2DSceneObject spawn2 = TorqueObjectDatabase.Instance.FindObject<T2DSceneObject>("skullspawn");
-                ai_SpawnArea hack = spawn2.Components.FindComponent<ai_SpawnArea>();
+                T2DSceneObject skullspawn = TorqueObjectDatabase.Instance.FindObject<T2DSceneObject>("skullspawn");
+                ai_SpawnArea skullSpawnArea = skullspawn.Components.FindComponent<ai_SpawnArea>();
 
                 T2DSpawnObject carspawn = TorqueObjectDatabase.Instance.FindObject<T2DSpawnObject>("carspawn");
-                T2DSpawnObject truckphawn = TorqueObjectDatabase.Instance.FindObject<T2DSpawnObject>("truckspawn");
+                T2DSpawnObject truckspawn = TorqueObjectDatabase.Instance.FindObject<T2DSpawnObject>("truckspawn");
 
-                T2DSpawnObject Runshawn = TorqueObjectDatabase.Instance.FindObject<T2DSpawnObject>("runspawn");
+                T2DSpawnObject runspawn = TorqueObjectDatabase.Instance.FindObject<T2DSpawnObject>("runspawn");
 
                 // Thresholds are tested again every tick, so each spawner is switched on again on
                 // every tick past its mark. These are runspawn and carspawn at 100, flyingspawn at
                 // 400, truckspawn at 3500, skullspawn at 4000 and mspawn at 10000.
                 if (Game.Instance.PlayerScore >= 100)
                 {
-                    Runshawn.SpawnEnabled = true;
+                    runspawn.SpawnEnabled = true;
                     carspawn.SpawnEnabled = true;
                 }
 
                 if (Game.Instance.PlayerScore >= 400)
                 {
-                    flip.SpawnEnabled = true;
+                    flyingSpawnArea.SpawnEnabled = true;
                 }
 
                 if (Game.Instance.PlayerScore >= 3500)
                 {
-                    truckphawn.SpawnEnabled = true;
+                    truckspawn.SpawnEnabled = true;
                 }
 
                 if (Game.Instance.PlayerScore >= 4000)
                 {
-                    hack.SpawnEnabled = true;
+                    skullSpawnArea.SpawnEnabled = true;
                 }
 
                 if (Game.Instance.PlayerScore >= 10000)
                 {
-                    fleh.SpawnEnabled = true;
+                    mSpawnArea.SpawnEnabled = true;
                 }
 
                 // At 5000 the flying spawner's SpawnTime drops to 7, and a trial player is sent to
                 // the purchase screen.
                 if (Game.Instance.PlayerScore >= 5000)
                 {
-                    flip.SpawnTime = 7;
+                    flyingSpawnArea.SpawnTime = 7;
                     if (Guide.IsTrialMode == true)
                     {
                         GuiBuyScreen menu = new GuiBuyScreen();
