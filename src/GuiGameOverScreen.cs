@@ -22,7 +22,7 @@ namespace StarterGame2D
     {
         public delegate void _action();
         GUIBitmap _playBut;
-        GUIBitmap _scoreBut;
+        GUIBitmap _menuBut;
         GUIText _playerScore1;
         GUIText _highscore;
         GUITextStyle styleMain = new GUITextStyle();
@@ -98,14 +98,14 @@ namespace StarterGame2D
             button2.Visible = true;
             button2.Folder = this;
 
-            _scoreBut = new GUIBitmap();
-            _scoreBut.Style = butstylebut;
-            _scoreBut.Bitmap = @"data\images\UI\mainmenu_but_hi";
-            _scoreBut.Size = buttonsize;
-            _scoreBut.Position = offSet;
-            _scoreBut.Visible = false;
-            _scoreBut.Folder = this;
-            _list[index] = _scoreBut;
+            _menuBut = new GUIBitmap();
+            _menuBut.Style = butstylebut;
+            _menuBut.Bitmap = @"data\images\UI\mainmenu_but_hi";
+            _menuBut.Size = buttonsize;
+            _menuBut.Position = offSet;
+            _menuBut.Visible = false;
+            _menuBut.Folder = this;
+            _list[index] = _menuBut;
             _actionList[index] = On_Option2_Select;
             offSet.Y += butOffset;
             index++;

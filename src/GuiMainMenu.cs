@@ -22,10 +22,10 @@ namespace StarterGame2D
     public class GuiMainMenu : GUIBitmap, IGUIScreen
     {
         GUIBitmap _playBut;
-        GUIBitmap _scoreBut;
-        GUIBitmap _optionBut;
-        GUIBitmap _twinBut;
+        GUIBitmap _musicBut;
+        GUIBitmap _creditsBut;
         GUIBitmap _buyBut;
+        GUIBitmap _exitBut;
         public delegate void _action();
 
         public GuiMainMenu()
@@ -78,14 +78,14 @@ namespace StarterGame2D
             button2.Visible = true;
             button2.Folder = this;
 
-            _scoreBut = new GUIBitmap();
-            _scoreBut.Style = butstylebut;
-            _scoreBut.Bitmap = @"data\images\UI\menu_2_hi";
-            _scoreBut.Size = buttonsize;
-            _scoreBut.Position = offSet;
-            _scoreBut.Visible = false;
-            _scoreBut.Folder = this;
-            _list[index] = _scoreBut;
+            _musicBut = new GUIBitmap();
+            _musicBut.Style = butstylebut;
+            _musicBut.Bitmap = @"data\images\UI\menu_2_hi";
+            _musicBut.Size = buttonsize;
+            _musicBut.Position = offSet;
+            _musicBut.Visible = false;
+            _musicBut.Folder = this;
+            _list[index] = _musicBut;
             _actionList[index] = On_Option2_Select;
             offSet.Y += butOffset;
             index++;
@@ -98,14 +98,14 @@ namespace StarterGame2D
             button3.Visible = true;
             button3.Folder = this;
 
-            _optionBut = new GUIBitmap();
-            _optionBut.Style = butstylebut;
-            _optionBut.Bitmap = @"data\images\UI\menu_3_hi";
-            _optionBut.Size = buttonsize;
-            _optionBut.Position = offSet;
-            _optionBut.Visible = false;
-            _optionBut.Folder = this;
-            _list[index] = _optionBut;
+            _creditsBut = new GUIBitmap();
+            _creditsBut.Style = butstylebut;
+            _creditsBut.Bitmap = @"data\images\UI\menu_3_hi";
+            _creditsBut.Size = buttonsize;
+            _creditsBut.Position = offSet;
+            _creditsBut.Visible = false;
+            _creditsBut.Folder = this;
+            _list[index] = _creditsBut;
             _actionList[index] = On_Option3_Select;
             offSet.Y += butOffset;
             index++;
@@ -122,14 +122,14 @@ namespace StarterGame2D
                 button4.Visible = true;
                 button4.Folder = this;
 
-                _twinBut = new GUIBitmap();
-                _twinBut.Style = butstylebut;
-                _twinBut.Bitmap = @"data\images\UI\menu_4_hi";
-                _twinBut.Size = buttonsize;
-                _twinBut.Position = offSet;
-                _twinBut.Visible = false;
-                _twinBut.Folder = this;
-                _list[index] = _twinBut;
+                _buyBut = new GUIBitmap();
+                _buyBut.Style = butstylebut;
+                _buyBut.Bitmap = @"data\images\UI\menu_4_hi";
+                _buyBut.Size = buttonsize;
+                _buyBut.Position = offSet;
+                _buyBut.Visible = false;
+                _buyBut.Folder = this;
+                _list[index] = _buyBut;
                 _actionList[index] = On_Option4_Select;
                 offSet.Y += butOffset;
                 index++;
@@ -142,14 +142,14 @@ namespace StarterGame2D
             button5.Visible = true;
             button5.Folder = this;
 
-            _buyBut = new GUIBitmap();
-            _buyBut.Style = butstylebut;
-            _buyBut.Bitmap = @"data\images\UI\menu_5_hi";
-            _buyBut.Size = buttonsize;
-            _buyBut.Position = offSet;
-            _buyBut.Visible = false;
-            _buyBut.Folder = this;
-            _list[index] = _buyBut;
+            _exitBut = new GUIBitmap();
+            _exitBut.Style = butstylebut;
+            _exitBut.Bitmap = @"data\images\UI\menu_5_hi";
+            _exitBut.Size = buttonsize;
+            _exitBut.Position = offSet;
+            _exitBut.Visible = false;
+            _exitBut.Folder = this;
+            _list[index] = _exitBut;
             _actionList[index] = On_Option5_Select;
             offSet.Y += butOffset;
             index++;

@@ -21,10 +21,10 @@ namespace StarterGame2D
         /// </summary>
         public delegate void _action();
 
-        GUIBitmap _playBut;
-        GUIBitmap _scoreBut;
-        GUIBitmap _optionBut;
-        GUIBitmap _twinBut;
+        GUIBitmap _biteBut;
+        GUIBitmap _hitchBut;
+        GUIBitmap _kakaBut;
+        GUIBitmap _purseBut;
 
         /// <summary>
         /// Number of options the constructor registers, ending at 4. It is the wrap limit for
@@ -58,7 +58,7 @@ namespace StarterGame2D
             _buttonstyle.SizeToBitmap = true;
             _buttonstyle.PreserveAspectRatio = true;
 
-            //play button
+            //bitethepil button
             GUIBitmap _but1 = new GUIBitmap();
             _but1.Style = _buttonstyle;
             _but1.Bitmap = "data\\images\\UI\\titles\\bite_but";
@@ -70,19 +70,19 @@ namespace StarterGame2D
             // Each option is a plain bitmap plus a highlight bitmap at the same position and size.
             // Only the highlight of the current selection is visible, and this first one starts
             // visible because _currentSelection starts at 0.
-            _playBut = new GUIBitmap();
-            _playBut.Style = _buttonstyle;
-            _playBut.Bitmap = "data\\images\\UI\\titles\\bite_but_hi";
-            _playBut.Position = _controlposition;
-            _playBut.Size = _controlsize;
-            _playBut.Visible = true;
-            _playBut.Folder = this;
-            _list[index] = _playBut;
+            _biteBut = new GUIBitmap();
+            _biteBut.Style = _buttonstyle;
+            _biteBut.Bitmap = "data\\images\\UI\\titles\\bite_but_hi";
+            _biteBut.Position = _controlposition;
+            _biteBut.Size = _controlsize;
+            _biteBut.Visible = true;
+            _biteBut.Folder = this;
+            _list[index] = _biteBut;
             _actionList[index] = On_Option1_Select;
             _controlposition.Y = _controlposition.Y + ydelta;
             index++;
 
-            //score button
+            //hitch button
             GUIBitmap _but2 = new GUIBitmap();
             _but2.Style = _buttonstyle;
             _but2.Bitmap = "data\\images\\UI\\titles\\hitch_but";
@@ -91,19 +91,19 @@ namespace StarterGame2D
             _but2.Visible = true;
             _but2.Folder = this;
 
-            _scoreBut = new GUIBitmap();
-            _scoreBut.Style = _buttonstyle;
-            _scoreBut.Bitmap = "data\\images\\UI\\titles\\hitch_but_hi";
-            _scoreBut.Size = _controlsize;
-            _scoreBut.Position = _controlposition;
-            _scoreBut.Visible = false;
-            _scoreBut.Folder = this;
-            _list[index] = _scoreBut;
+            _hitchBut = new GUIBitmap();
+            _hitchBut.Style = _buttonstyle;
+            _hitchBut.Bitmap = "data\\images\\UI\\titles\\hitch_but_hi";
+            _hitchBut.Size = _controlsize;
+            _hitchBut.Position = _controlposition;
+            _hitchBut.Visible = false;
+            _hitchBut.Folder = this;
+            _list[index] = _hitchBut;
             _actionList[index] = On_Option2_Select;
             _controlposition.Y = _controlposition.Y + ydelta;
             index++;
 
-            //options button
+            //kaka button
             GUIBitmap _but3 = new GUIBitmap();
             _but3.Style = _buttonstyle;
             _but3.Bitmap = "data\\images\\UI\\titles\\kaka_but";
@@ -112,19 +112,19 @@ namespace StarterGame2D
             _but3.Visible = true;
             _but3.Folder = this;
 
-            _optionBut = new GUIBitmap();
-            _optionBut.Style = _buttonstyle;
-            _optionBut.Bitmap = "data\\images\\UI\\titles\\kaka_but_hi";
-            _optionBut.Size = _controlsize;
-            _optionBut.Position = _controlposition;
-            _optionBut.Visible = false;
-            _optionBut.Folder = this;
-            _list[index] = _optionBut;
+            _kakaBut = new GUIBitmap();
+            _kakaBut.Style = _buttonstyle;
+            _kakaBut.Bitmap = "data\\images\\UI\\titles\\kaka_but_hi";
+            _kakaBut.Size = _controlsize;
+            _kakaBut.Position = _controlposition;
+            _kakaBut.Visible = false;
+            _kakaBut.Folder = this;
+            _list[index] = _kakaBut;
             _actionList[index] = On_Option3_Select;
             _controlposition.Y = _controlposition.Y + ydelta;
             index++;
 
-            //back
+            //purse button
             GUIBitmap _but4 = new GUIBitmap();
             _but4.Style = _buttonstyle;
             _but4.Bitmap = "data\\images\\UI\\titles\\purse_but";
@@ -133,14 +133,14 @@ namespace StarterGame2D
             _but4.Visible = true;
             _but4.Folder = this;
 
-            _twinBut = new GUIBitmap();
-            _twinBut.Style = _buttonstyle;
-            _twinBut.Bitmap = "data\\images\\UI\\titles\\purse_but_hi";
-            _twinBut.Size = _controlsize;
-            _twinBut.Position = _controlposition;
-            _twinBut.Visible = false;
-            _twinBut.Folder = this;
-            _list[index] = _twinBut;
+            _purseBut = new GUIBitmap();
+            _purseBut.Style = _buttonstyle;
+            _purseBut.Bitmap = "data\\images\\UI\\titles\\purse_but_hi";
+            _purseBut.Size = _controlsize;
+            _purseBut.Position = _controlposition;
+            _purseBut.Visible = false;
+            _purseBut.Folder = this;
+            _list[index] = _purseBut;
             _actionList[index] = On_Option4_Select;
             _controlposition.Y = _controlposition.Y + ydelta;
             index++;

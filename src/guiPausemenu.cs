@@ -23,10 +23,10 @@ namespace StarterGame2D
     public class guiPausemenu : GUISceneview, IGUIScreen
     {
 		GUIBitmap _playBut;
-		GUIBitmap _scoreBut;
+		GUIBitmap _musicBut;
 		GUIBitmap _menubut;
 		GUIText _playerScore1;
-		GUIText _healthLevel;
+		GUIText _ammoLevel;
 		
 		public delegate void _action();
 		
@@ -65,12 +65,12 @@ namespace StarterGame2D
 			_playerScore1.Visible = true;
 			_playerScore1.Folder = this;
 			
-			_healthLevel = new GUIText();
-			_healthLevel.Style = styleMain;
-			_healthLevel.Position = new Vector2(780, 25);
-			_healthLevel.Size = new Vector2(400, 120);
-			_healthLevel.Visible = true;
-			_healthLevel.Folder = this;
+			_ammoLevel = new GUIText();
+			_ammoLevel.Style = styleMain;
+			_ammoLevel.Position = new Vector2(780, 25);
+			_ammoLevel.Size = new Vector2(400, 120);
+			_ammoLevel.Visible = true;
+			_ammoLevel.Folder = this;
 			
 			Vector2 modPos = new Vector2(427, 200);
 			Vector2 MenuButtonSize = new Vector2(400, 90);
@@ -105,22 +105,22 @@ namespace StarterGame2D
             modPos.Y += BUTTON_OFFSET;
             index++;
 			
-			GUIBitmap scoreButton = new GUIBitmap();
-			scoreButton.Style = buttonStyle;
-			scoreButton.Bitmap = @"data\images\UI\menu_2";
-			scoreButton.Size = MenuButtonSize;
-			scoreButton.Position = modPos;
-			scoreButton.Visible = true;
-			scoreButton.Folder = this;
+			GUIBitmap musicButton = new GUIBitmap();
+			musicButton.Style = buttonStyle;
+			musicButton.Bitmap = @"data\images\UI\menu_2";
+			musicButton.Size = MenuButtonSize;
+			musicButton.Position = modPos;
+			musicButton.Visible = true;
+			musicButton.Folder = this;
 			
-			_scoreBut = new GUIBitmap();
-			_scoreBut.Style = buttonStyle;
-			_scoreBut.Bitmap = @"data\images\UI\menu_2_hi";
-			_scoreBut.Size = MenuButtonSize;
-			_scoreBut.Position = modPos;
-			_scoreBut.Visible = false;
-			_scoreBut.Folder = this;
-		    _list[index] = _scoreBut;
+			_musicBut = new GUIBitmap();
+			_musicBut.Style = buttonStyle;
+			_musicBut.Bitmap = @"data\images\UI\menu_2_hi";
+			_musicBut.Size = MenuButtonSize;
+			_musicBut.Position = modPos;
+			_musicBut.Visible = false;
+			_musicBut.Folder = this;
+		    _list[index] = _musicBut;
             _actionList[index] = new _action(On_Option2_Select);
 			
             modPos.Y += BUTTON_OFFSET;
@@ -206,11 +206,11 @@ namespace StarterGame2D
 			
 			if (Game.Instance.Ammo <= 0)
 			{
-				_healthLevel.Text = "Ammo:INF";
+				_ammoLevel.Text = "Ammo:INF";
 			}
 			else
 			{
-			_healthLevel.Text = "Ammo:"+ Game.Instance.Ammo;
+			_ammoLevel.Text = "Ammo:"+ Game.Instance.Ammo;
 			}
 			
 			base.OnRender(offset, updateRect);
@@ -256,8 +256,8 @@ namespace StarterGame2D
 			Game.Instance.SceneLoader.Unload("data\\levels\\levelData.txscene");
 			System.GC.Collect();
 			
-            GuiMainMenu Exit = new GuiMainMenu();
-            GUICanvas.Instance.SetContentControl(Exit);
+            GuiMainMenu mainMenu = new GuiMainMenu();
+            GUICanvas.Instance.SetContentControl(mainMenu);
 			
 			// The high score must be updated before PlayerScore is reset to 0 below.
 			if (Game.Instance.PlayerScore > Game.Instance.HighScore)
