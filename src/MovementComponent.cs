@@ -54,7 +54,7 @@ namespace StarterGame2D
         private GarageGames.Torque.T2D.T2DSceneObject _shotgunFlash;
         private GarageGames.Torque.T2D.T2DSceneObject _shells;
         private GarageGames.Torque.T2D.T2DSceneObject _projectile;
-        private GarageGames.Torque.T2D.T2DSceneObject _projectile2;
+        private GarageGames.Torque.T2D.T2DSceneObject _shotGunProjectile;
         private GarageGames.Torque.T2D.T2DSceneObject _collisionBox;
         /// <summary>
         /// This field initializer reads Game.Instance, so the game must already exist when this
@@ -107,8 +107,8 @@ namespace StarterGame2D
 
         public T2DSceneObject ShotGunProjectile
         {
-            get { return _projectile2; }
-            set { _projectile2 = value; }
+            get { return _shotGunProjectile; }
+            set { _shotGunProjectile = value; }
         }
         
         public T2DAnimationData RunAnimation
@@ -287,9 +287,9 @@ namespace StarterGame2D
                         _newShotgunFlash.Physics.VelocityX = _sceneObject.Physics.VelocityX;
                         _newShotgunFlash.Physics.VelocityY = _sceneObject.Physics.VelocityY;
 
-                        T2DSceneObject _newProjectile2 = _projectile2.Clone() as T2DSceneObject;
-                        _newProjectile2.Position = _sceneObject.Position + new Microsoft.Xna.Framework.Vector2(185, -50);
-                        _newProjectile2.Physics.VelocityX = _shootSpeed;
+                        T2DSceneObject _newShotGunProjectile = _shotGunProjectile.Clone() as T2DSceneObject;
+                        _newShotGunProjectile.Position = _sceneObject.Position + new Microsoft.Xna.Framework.Vector2(185, -50);
+                        _newShotGunProjectile.Physics.VelocityX = _shootSpeed;
 
                         Game.Instance.SoundGroup.PlaySound("shotgun");
 
@@ -302,7 +302,7 @@ namespace StarterGame2D
                         // set, so they enter the scene at the muzzle.
                         TorqueObjectDatabase.Instance.Register(_newShotgunFlash);
                         TorqueObjectDatabase.Instance.Register(_newShells);
-                        TorqueObjectDatabase.Instance.Register(_newProjectile2);
+                        TorqueObjectDatabase.Instance.Register(_newShotGunProjectile);
 
                         // When ammo reaches zero it is clamped at 0 and the shotgun is dropped, so
                         // the next shot falls through to the machine gun or the handgun.
@@ -395,9 +395,9 @@ namespace StarterGame2D
                         _newShotgunFlash.Physics.VelocityX = _sceneObject.Physics.VelocityX;
                         _newShotgunFlash.Physics.VelocityY = _sceneObject.Physics.VelocityY;
 
-                        T2DSceneObject _newProjectile2 = _projectile2.Clone() as T2DSceneObject;
-                        _newProjectile2.Position = _sceneObject.Position + new Microsoft.Xna.Framework.Vector2(185, -50);
-                        _newProjectile2.Physics.VelocityX = _shootSpeed;
+                        T2DSceneObject _newShotGunProjectile = _shotGunProjectile.Clone() as T2DSceneObject;
+                        _newShotGunProjectile.Position = _sceneObject.Position + new Microsoft.Xna.Framework.Vector2(185, -50);
+                        _newShotGunProjectile.Physics.VelocityX = _shootSpeed;
 
                         Game.Instance.SoundGroup.PlaySound("shotgun");
 
@@ -406,7 +406,7 @@ namespace StarterGame2D
 
                         TorqueObjectDatabase.Instance.Register(_newShotgunFlash);
                         TorqueObjectDatabase.Instance.Register(_newShells);
-                        TorqueObjectDatabase.Instance.Register(_newProjectile2);
+                        TorqueObjectDatabase.Instance.Register(_newShotGunProjectile);
 
                         Game.Instance.Ammo -= 1;
 
@@ -679,21 +679,21 @@ namespace StarterGame2D
         {
             // Objects without a MovementComponent, such as pickups or bullets passing through the
             // trigger, are ignored.
-            MovementComponent _canJump = theirObject.Components.FindComponent<MovementComponent>();
+            MovementComponent _movement = theirObject.Components.FindComponent<MovementComponent>();
 
-            if (_canJump != null)
+            if (_movement != null)
             {
-                _canJump._onGround = true;
+                _movement._onGround = true;
             }
         }
 
         public static void Air(T2DSceneObject ourObject, T2DSceneObject theirObject)
         {
-            MovementComponent _canJump = theirObject.Components.FindComponent<MovementComponent>();
+            MovementComponent _movement = theirObject.Components.FindComponent<MovementComponent>();
 
-            if (_canJump != null)
+            if (_movement != null)
             {
-                _canJump._onGround = false;
+                _movement._onGround = false;
 
             }
         }

@@ -211,60 +211,60 @@ namespace StarterGame2D
                 _fireTime = _minTime + _diffTime * (float)miscDelegates.statRand.NextDouble();
                 _currentTime = 0;
 
-                T2DSceneObject spawner = _spawnObject.Clone() as T2DSceneObject;
+                T2DSceneObject spawned = _spawnObject.Clone() as T2DSceneObject;
                 // if area, calculate a random XY position within bounds
-                SpawnSide test = _spawnLocation;
+                SpawnSide side = _spawnLocation;
 
                 // if edges, calculate a random side
                 if (_spawnLocation == SpawnSide.Edges)
                 {
                     // The upper bound of Next is exclusive, so 3 to 6 picks Top, Left, Right or
                     // Bottom, and 3 to 5 below picks Top, Left or Right.
-                    test = (SpawnSide)miscDelegates.statRand.Next(3, 7);
+                    side = (SpawnSide)miscDelegates.statRand.Next(3, 7);
                 }
                 if (_spawnLocation == SpawnSide.LeftTopRight)
                 {
-                    test = (SpawnSide)miscDelegates.statRand.Next(3, 6);
+                    side = (SpawnSide)miscDelegates.statRand.Next(3, 6);
                 }
 
                 // Position is treated as the center and Size as the full width and height. For
                 // example, position (0,0) and size (100,50) give Area X in [-50,50) and Y in
                 // [-25,25), with Top at y = -25 and Bottom at y = 25.
-                switch (test)
+                switch (side)
                 {
                     case SpawnSide.Area:
-                        spawner.Position = new Vector2(
+                        spawned.Position = new Vector2(
                             (float)miscDelegates.statRand.NextDouble() * _sceneObject.Size.X + _sceneObject.Position.X -
                                 _sceneObject.Size.X / 2,
                             (float)miscDelegates.statRand.NextDouble() * _sceneObject.Size.Y + _sceneObject.Position.Y -
                                 _sceneObject.Size.Y / 2);
                         break;
                     case SpawnSide.Center:
-                        spawner.Position = _sceneObject.Position;
+                        spawned.Position = _sceneObject.Position;
                         break;
                     case SpawnSide.Top:
-                        spawner.Position = new Vector2(
+                        spawned.Position = new Vector2(
                             (float)miscDelegates.statRand.NextDouble() * _sceneObject.Size.X + _sceneObject.Position.X - _sceneObject.Size.X / 2,
                             _sceneObject.Position.Y - _sceneObject.Size.Y / 2);
                         break;
                     case SpawnSide.Left:
-                        spawner.Position = new Vector2(
+                        spawned.Position = new Vector2(
                             _sceneObject.Position.X - _sceneObject.Size.X / 2,
                             (float)miscDelegates.statRand.NextDouble() * _sceneObject.Size.Y + _sceneObject.Position.Y - _sceneObject.Size.Y / 2);
                         break;
                     case SpawnSide.Right:
-                        spawner.Position = new Vector2(
+                        spawned.Position = new Vector2(
                             _sceneObject.Position.X + _sceneObject.Size.X / 2,
                             (float)miscDelegates.statRand.NextDouble() * _sceneObject.Size.Y + _sceneObject.Position.Y - _sceneObject.Size.Y / 2);
                         break;
                     case SpawnSide.Bottom:
-                        spawner.Position = new Vector2(
+                        spawned.Position = new Vector2(
                             (float)miscDelegates.statRand.NextDouble() * _sceneObject.Size.X + _sceneObject.Position.X - _sceneObject.Size.X / 2,
                             _sceneObject.Position.Y + _sceneObject.Size.Y / 2);
                         break;
                 }
 
-                TorqueObjectDatabase.Instance.Register(spawner);
+                TorqueObjectDatabase.Instance.Register(spawned);
                 _currentCount++;
             }
         }

@@ -137,17 +137,17 @@ namespace StarterGame2D
             // ourObject deals the damage and theirObject receives it. A receiver without
             // gp_TakesDamage is ignored. When a receiver has one, ourObject must carry
             // gp_DealsDamage.
-            gp_TakesDamage playerCD = theirObject.Components.FindComponent<gp_TakesDamage>();
-            gp_DealsDamage spawnDD = ourObject.Components.FindComponent<gp_DealsDamage>();
+            gp_TakesDamage takesDamage = theirObject.Components.FindComponent<gp_TakesDamage>();
+            gp_DealsDamage dealsDamage = ourObject.Components.FindComponent<gp_DealsDamage>();
 
-            if (playerCD != null)
+            if (takesDamage != null)
             {
-                playerCD.DoDamage(spawnDD.HitPoints);
-                if (spawnDD.CollisionEffect != null)
+                takesDamage.DoDamage(dealsDamage.HitPoints);
+                if (dealsDamage.CollisionEffect != null)
                 {
                     // Each hit registers a fresh clone of the effect at the dealer's position, and
                     // the template itself is not moved.
-                    T2DSceneObject collisionEffect = spawnDD.CollisionEffect.Clone() as T2DSceneObject;
+                    T2DSceneObject collisionEffect = dealsDamage.CollisionEffect.Clone() as T2DSceneObject;
                     collisionEffect.Position = ourObject.Position;
                     TorqueObjectDatabase.Instance.Register(collisionEffect);
                 }
