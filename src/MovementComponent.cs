@@ -3,6 +3,7 @@ using System.Linq;
 using GarageGames.Torque.Core;
 using GarageGames.Torque.T2D;
 using GarageGames.Torque.Sim;
+using GarageGames.Torque.XNA;
 
 namespace StarterGame2D
 {
@@ -731,16 +732,16 @@ namespace StarterGame2D
             // skipped. The keyboard is bound separately, so it still works without a pad.
             if (_canBindController >= 0) // If the controller is commected properly it will bind the controls
             {
-                _input.BindMove(_canBindController, InputMap.GamePad_LeftStick_X_Axis, GarageGames.Torque.Sim.MoveMapTypes.Move_X_Axis, 0);
-                _input.BindMove(_canBindController, InputMap.GamePad_LeftStick_Y_Axis, GarageGames.Torque.Sim.MoveMapTypes.Move_Y_Axis, 0);
-                _input.BindCommand(_canBindController, InputMap.GamePad_A_Button, Jump, null);
-                _input.BindAction(_canBindController, InputMap.GamePad_Start_Button, _onStartButton);
+                _input.BindMove(_canBindController, (int)XGamePadDevice.GamePadObjects.LeftThumbX, GarageGames.Torque.Sim.MoveMapTypes.Move_X_Axis, 0);
+                _input.BindMove(_canBindController, (int)XGamePadDevice.GamePadObjects.LeftThumbY, GarageGames.Torque.Sim.MoveMapTypes.Move_Y_Axis, 0);
+                _input.BindCommand(_canBindController, (int)XGamePadDevice.GamePadObjects.A, Jump, null);
+                _input.BindAction(_canBindController, (int)XGamePadDevice.GamePadObjects.Start, _onStartButton);
                 // The X button feeds Move_Primary, which arrives as Buttons[0], the fire button
                 // read in ProcessTick.
-                _input.BindMove(_canBindController, InputMap.GamePad_X_Button, GarageGames.Torque.Sim.MoveMapTypes.Move_Primary, 0);
-                _input.BindMove(_canBindController, InputMap.GamePad_RightShoulder_Button, GarageGames.Torque.Sim.MoveMapTypes.Move_E_Negative_Axis, 0);
-                _input.BindMove(_canBindController, InputMap.GamePad_LeftShoulder_Button, GarageGames.Torque.Sim.MoveMapTypes.Move_E_Positive_Axis, 0);
-                _input.BindMove(_canBindController, InputMap.GamePad_B_Button, GarageGames.Torque.Sim.MoveMapTypes.Move_F_Negative_Axis, 0);
+                _input.BindMove(_canBindController, (int)XGamePadDevice.GamePadObjects.X, GarageGames.Torque.Sim.MoveMapTypes.Move_Primary, 0);
+                _input.BindMove(_canBindController, (int)XGamePadDevice.GamePadObjects.RightShoulder, GarageGames.Torque.Sim.MoveMapTypes.Move_E_Negative_Axis, 0);
+                _input.BindMove(_canBindController, (int)XGamePadDevice.GamePadObjects.LeftShoulder, GarageGames.Torque.Sim.MoveMapTypes.Move_E_Positive_Axis, 0);
+                _input.BindMove(_canBindController, (int)XGamePadDevice.GamePadObjects.B, GarageGames.Torque.Sim.MoveMapTypes.Move_F_Negative_Axis, 0);
             }
 
 

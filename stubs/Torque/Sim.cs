@@ -97,15 +97,6 @@ namespace GarageGames.Torque.Sim
         public delegate void BreakDelegate();
         public delegate void ActionDelegate(float value);
 
-        public const int GamePad_LeftStick_X_Axis = (int)XGamePadDevice.GamePadObjects.LeftThumbX;
-        public const int GamePad_LeftStick_Y_Axis = (int)XGamePadDevice.GamePadObjects.LeftThumbY;
-        public const int GamePad_A_Button = (int)XGamePadDevice.GamePadObjects.A;
-        public const int GamePad_B_Button = (int)XGamePadDevice.GamePadObjects.B;
-        public const int GamePad_X_Button = (int)XGamePadDevice.GamePadObjects.X;
-        public const int GamePad_Start_Button = (int)XGamePadDevice.GamePadObjects.Start;
-        public const int GamePad_LeftShoulder_Button = (int)XGamePadDevice.GamePadObjects.LeftShoulder;
-        public const int GamePad_RightShoulder_Button = (int)XGamePadDevice.GamePadObjects.RightShoulder;
-
         private class Binding
         {
             public MakeDelegate Make;
