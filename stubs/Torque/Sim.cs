@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using GarageGames.Torque.Core;
-using GarageGames.Torque.XNA;
 
 namespace GarageGames.Torque.Sim
 {
